@@ -31,9 +31,7 @@ public class LVL_Complete_CHK : MonoBehaviour {
 		}
 		if (FL == 0 && FR == 0 && RL == 0 && RR == 0) {
 			counter = 6;	
-			// A fresh enumerator is passed here, so the coroutine really stops through the counter
-			// reset to 6.
-			StopCoroutine (LVL_COMP ());
+			StopAllCoroutines ();
 		}
 
 	}
@@ -83,22 +81,22 @@ public class LVL_Complete_CHK : MonoBehaviour {
 		if (other.gameObject.CompareTag ("FL_WHEEL")) {
 			FL = 0;					
 			counter = 6;	
-			StopCoroutine (LVL_COMP ());
+			StopAllCoroutines ();
 		}
 		if (other.gameObject.CompareTag ("FR_WHEEL")) {
 			FR = 0;		
 			counter = 6;	
-			StopCoroutine (LVL_COMP ());
+			StopAllCoroutines ();
 		}
 		if (other.gameObject.CompareTag ("RL_WHEEL")) {
 			RL = 0;		
 			counter = 6;	
-			StopCoroutine (LVL_COMP ());
+			StopAllCoroutines ();
 		}
 		if (other.gameObject.CompareTag ("RR_WHEEL")) {
 			RR = 0;		
 			counter = 6;
-			StopCoroutine (LVL_COMP ());
+			StopAllCoroutines ();
 		}
 	}
 }

@@ -86,6 +86,8 @@ namespace UnityEngine {
 		// Stops only that same enumerator object.
 		public void StopCoroutine (IEnumerator routine) { Engine.routines.RemoveAll (r => r.body == routine); }
 
+		public void StopAllCoroutines () { Engine.routines.RemoveAll (r => r.owner == this); }
+
 		public static T FindObjectOfType<T> () where T : Component {
 			return Engine.objects.Where (o => o.activeSelf).Select (o => o.GetComponent<T> ()).FirstOrDefault (c => c != null);
 		}

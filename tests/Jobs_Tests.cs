@@ -97,6 +97,15 @@ public class Jobs_Tests {
 		Frames (12);
 		Assert.Equal (6, LVL_Complete_CHK.counter);
 		Assert.Equal (0, PlayArea.CHK_LEVEL_Complete);
+		// Out and back in while another wheel stays: the old countdown stops, the new one takes 5 s.
+		Play_Scene.Contact (play.Zone, "OnTriggerEnter", play.Wheels [0]);
+		Play_Scene.Contact (play.Zone, "OnTriggerEnter", play.Wheels [2]);
+		Frames (2);
+		Play_Scene.Contact (play.Zone, "OnTriggerExit", play.Wheels [2]);
+		Play_Scene.Contact (play.Zone, "OnTriggerEnter", play.Wheels [2]);
+		Frames (20);
+		Assert.Equal (1, LVL_Complete_CHK.counter);
+		Assert.Equal (0, PlayArea.CHK_LEVEL_Complete);
 	}
 
 	[Fact]
