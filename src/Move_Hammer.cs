@@ -27,13 +27,13 @@ public class Move_Hammer : MonoBehaviour {
 		
 		Debug.Log ("..."+transform.localEulerAngles.x);
 		if (Move) {
-			// Rotation is compared with localEulerAngles, which Unity reports as 0 to 360, so the
-			// bounds 80, 260 and 270 are in that range.
+			// Rotation is compared with localEulerAngles, whose pitch Unity reports only as 0 to 90 or
+			// 270 to 360: past 90 it folds back, so a swing through 260 to 270 degrees reads 280 to 270.
 			if (transform.localEulerAngles.x <= 80) {
 				transform.Rotate (-value, 0, 0);
 			}
 		} else {			
-			if (transform.localEulerAngles.x > 270 || transform.localEulerAngles.x < 260) {
+			if (transform.localEulerAngles.x > 280 || transform.localEulerAngles.x < 270) {
 				transform.Rotate (value, 0, 0);
 			}
 		}

@@ -145,9 +145,10 @@ namespace UnityEngine {
 		public Vector3 localPosition;
 		Vector3 angles;
 
-		// Each angle is kept wrapped into 0..360.
+		// Each angle reads 0..360 and pitch (x) only 0..90 or 270..360, as the engine reports it: past
+		// 90 degrees it folds back and y and z turn by 180.
 		public Vector3 localEulerAngles {
-			get { return angles; }
+			get { return angles.x > 90 && angles.x < 270 ? new Vector3 (Wrap (180 - angles.x), Wrap (angles.y + 180), Wrap (angles.z + 180)) : angles; }
 			set { angles = new Vector3 (Wrap (value.x), Wrap (value.y), Wrap (value.z)); }
 		}
 

@@ -180,6 +180,13 @@ public class Jobs_Tests {
 		Assert.Equal (350, play.Hammer.transform.localEulerAngles.x);
 		Frames (2);
 		Assert.Equal (10, play.Hammer.transform.localEulerAngles.x);
+		// A step that never lands on 270 still stops once the swing reads 270 to 280.
+		play = Play (1);
+		play.Hammer.value = 12;
+		Frames (61);
+		Assert.Equal (274, play.Hammer.transform.localEulerAngles.x);
+		Frames (10);
+		Assert.Equal (274, play.Hammer.transform.localEulerAngles.x);
 	}
 
 	[Fact]
