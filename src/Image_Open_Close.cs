@@ -19,7 +19,7 @@ public class Image_Open_Close : MonoBehaviour {
 	void Update () {
 		// Alpha ramps 0 to 1 and back over two seconds, so the image or label fades in and out
 		// continuously.
-		float alpha = Mathf.PingPong (Time.time * 1, 1.0f);
+		float alpha = Mathf.PingPong (Time.time, 1.0f);
 		if (RAW_IMG) {
 			GetComponent<RawImage> ().color = new Color (255, 255, 255, alpha);
 		} else if (TXT) {
