@@ -5,7 +5,7 @@ using Xunit;
 // The scripts keep static state: one test at a time, each on a fresh scene.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class Jobs_Tests {
+public class Game_Tests {
 
 	static void Frames (int count) {
 		for (int k = 0; k < count; k++) Engine.Frame (0.25f);
